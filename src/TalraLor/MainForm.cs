@@ -131,6 +131,7 @@ namespace TalraLor
 			if (this.step_runner.Advance(this.m_usb,this.ui_relation,this.systemData)) {
 				if (!(this.file_validator.check_Download_Result(this.systemData))) {
 					set_action(System.Drawing.Color.Red,StringResources.Get(711),false);
+					return ;
 				}
 				bool powerPresence=this.fw_updater.check_PT_PowerPresence(this.m_usb,this.systemData,this.chbFactoryReset);
 				show_message(System.Drawing.Color.Green,this.systemData.mainMessage,this.systemData.subMessage,this.systemData.title);

@@ -1,0 +1,13 @@
+namespace Support
+{
+    /// <summary>
+    /// Gives the status when the update has ended well, as a StringResources id.
+    /// </summary>
+    internal static class InstanceHolder42
+    {
+        public static string GetText()
+        {
+            return StringResources.Get(467);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Support
+{
+    /// <summary>
+    /// Gives the status while a device is read, as a StringResources id.
+    /// </summary>
+    internal static class InstanceHolder69
+    {
+        public static string GetText()
+        {
+            return StringResources.Get(392);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Support
+{
+    /// <summary>
+    /// Gives the status when the update has failed, as a StringResources id.
+    /// </summary>
+    internal static class Marker011
+    {
+        public static string GetText()
+        {
+            return StringResources.Get(492);
+        }
+    }
+}
