@@ -119,9 +119,10 @@ namespace TalraLor
 						set_action(System.Drawing.Color.Red,StringResources.Get(661),false);
 						return ;
 					}
-					// A failed power check shows red text, but the download below still runs.
+					// A failed power check shows red text and stops before the download.
 					if (!(this.fw_updater.check_PT_PowerPresence(this.m_usb,this.systemData,this.chbFactoryReset))) {
 						set_action(System.Drawing.Color.Red,StringResources.Get(686),false);
+						return ;
 					}
 					show_message(System.Drawing.Color.SlateBlue,this.systemData.startMessage,this.systemData.startSubMessage,this.systemData.title);
 				}
@@ -143,8 +144,7 @@ namespace TalraLor
 		void btnExit_Click(object sender,System.EventArgs e)
 		{
 			// With isSW 0 and countrySelect set, this opens SelectForm and disables this form;
-			// return_selDbForm continues from there. With isSW 0 and no country selection, nothing
-			// happens. With any other isSW, the download starts right away.
+			// return_selDbForm continues from there. Otherwise the download starts right away.
 			if (this.systemData.isSW==0) {
 				if (this.systemData.countrySelect) {
 					SelectForm selectDB=new SelectForm(this,this.db_CountrySelected);
@@ -153,17 +153,15 @@ namespace TalraLor
 					return ;
 				}
 			}
-			else {
-				// The checkbox state is copied before the download thread starts, and the checkbox
-				// is locked so it cannot change during the update.
-				this.systemData.factoryReset=this.chbFactoryReset.Checked;
-				this.chbFactoryReset.Enabled=false;
-				enable_ui(false,false);
-				set_action(System.Drawing.Color.SlateBlue,Marker040.GetText(),true);
-				show_message(System.Drawing.Color.SlateBlue,this.systemData.startMessage,this.systemData.startSubMessage,this.systemData.title);
-				m_thread2=new System.Threading.Thread(new System.Threading.ThreadStart(USB_Download_Thread));
-				m_thread2.Start();
-			}
+			// The checkbox state is copied before the download thread starts, and the checkbox
+			// is locked so it cannot change during the update.
+			this.systemData.factoryReset=this.chbFactoryReset.Checked;
+			this.chbFactoryReset.Enabled=false;
+			enable_ui(false,false);
+			set_action(System.Drawing.Color.SlateBlue,Marker040.GetText(),true);
+			show_message(System.Drawing.Color.SlateBlue,this.systemData.startMessage,this.systemData.startSubMessage,this.systemData.title);
+			m_thread2=new System.Threading.Thread(new System.Threading.ThreadStart(USB_Download_Thread));
+			m_thread2.Start();
 
 		}
 		/// <summary>

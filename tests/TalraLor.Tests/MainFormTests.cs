@@ -142,6 +142,44 @@ namespace TalraLor.Tests
         }
 
         [Fact]
+        public void Update_PowerGoneBeforeTheDownload_EndsRedAndWritesNothing()
+        {
+            using (Rig rig = new Rig())
+            {
+                rig.Device();
+                rig.Package();
+                MainForm form = Rig.Open();
+                Rig.Join(form, "m_thread1");
+                rig.Device("Power=0");
+
+                form.return_selDbForm(new DB_Country { Code = 1, Name = "Germany" });
+                Rig.Join(form, "m_thread2");
+
+                Assert.Equal(StringResources.Get(686), Rig.Find<Label>(form, "lblAction").Text);
+                Assert.Empty(rig.Log);
+            }
+        }
+
+        [Fact]
+        public void Update_WithoutACountryList_ExitStartsTheDownload()
+        {
+            using (Rig rig = new Rig())
+            {
+                rig.Device();
+                rig.Package();
+                File.Delete(rig.PackageFile("country.txt"));
+                MainForm form = Rig.Open();
+                Rig.Join(form, "m_thread1");
+
+                Rig.Find<Button>(form, "btnExit").PerformClick();
+                Rig.Join(form, "m_thread2");
+
+                Assert.Equal(InstanceHolder42.GetText(), Rig.Find<Label>(form, "lblAction").Text);
+                Assert.NotEmpty(rig.Log);
+            }
+        }
+
+        [Fact]
         public void Closing_EndsTheProcess()
         {
             using (Rig rig = new Rig())
