@@ -1,6 +1,8 @@
 namespace Support {
     using System;
     using System.IO;
+    using System.Text;
+    using System.Windows.Forms;
 
     internal sealed class StepRunner : ValueHolder {
         
@@ -105,10 +107,10 @@ namespace Support {
                         block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.LoaderImage))));
                         if ((reporter.Prepare(channel, input.LoaderImage, block) 
                             == true)) {
-                            // The encoded buffer sent after a successful prepare comes from
-                            // InstanceHolder51 and Symbols, not from the input. Its write address
-                            // and length are fixed pooled values.
-                            byte[] encoded1 = InstanceHolder58.Encode(InstanceHolder51.Invoke(), Symbols);
+                            // The encoded buffer sent after a successful prepare is Symbols in
+                            // ASCII, not taken from the input. Its write address and length are
+                            // fixed pooled values.
+                            byte[] encoded1 = Encoding.ASCII.GetBytes(Symbols);
                             int written4 = channel.Write(encoded1, ((uint)(ConstantPool.Get(1700))), ((uint)(ConstantPool.Get(1704))), ((uint)(ConstantPool.Get(1708))));
                         }
                         else {
@@ -272,7 +274,7 @@ namespace Support {
                         block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.LoaderImage))));
                         if ((reporter.Prepare(channel, input.LoaderImage, block) 
                             == true)) {
-                            byte[] encoded2 = InstanceHolder58.Encode(InstanceHolder51.Invoke(), Symbols);
+                            byte[] encoded2 = Encoding.ASCII.GetBytes(Symbols);
                             int written9 = channel.Write(encoded2, ((uint)(ConstantPool.Get(1936))), ((uint)(ConstantPool.Get(1940))), ((uint)(ConstantPool.Get(1944))));
                         }
                         else {
@@ -367,20 +369,19 @@ namespace Support {
         
         /// <summary>
         /// Waits the given number of milliseconds by looping until the deadline passes. The time is
-        /// read again on each pass, and InstanceHolder64 is called each time, so the interface
+        /// read again on each pass, and Application.DoEvents is called each time, so the interface
         /// keeps responding during the wait. The returned time is ignored by every caller here.
         /// </summary>
         private static System.DateTime WaitFor(int milliseconds) {
-            System.DateTime now = Marker006.Invoke();
-            System.TimeSpan span = default(System.TimeSpan);
+            System.DateTime now = System.DateTime.Now;
             // The span is built from four pooled values followed by the requested milliseconds.
             // The deadline is then taken from the start time and this span.
-            InstanceHolder59.Invoke(ref span, ConstantPool.Get(2084), ConstantPool.Get(2088), ConstantPool.Get(2092), ConstantPool.Get(2096), milliseconds);
-            System.DateTime until = Marker070.Invoke(ref now, span);
-            for (; (Marker041.Invoke(until, now) == true); now = Marker006.Invoke()) {
-                InstanceHolder64.Invoke();
+            System.TimeSpan span = new System.TimeSpan(ConstantPool.Get(2084), ConstantPool.Get(2088), ConstantPool.Get(2092), ConstantPool.Get(2096), milliseconds);
+            System.DateTime until = now.Add(span);
+            for (; until > now; now = System.DateTime.Now) {
+                Application.DoEvents();
             }
-            return Marker006.Invoke();
+            return System.DateTime.Now;
         }
     }
 }
