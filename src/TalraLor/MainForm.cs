@@ -46,7 +46,7 @@ namespace TalraLor
 				System.Threading.Thread.Sleep(500);
 				if (this.m_usb.Con_PT()==0) {
 					this.systemData.systemInfo=this.m_usb.Get_SystemInfo();
-					set_action(System.Drawing.Color.SlateBlue,InstanceHolder69.GetText(),true);
+					set_action(System.Drawing.Color.SlateBlue,ReadingMessageProvider.GetText(),true);
 					if (this.flag_probe.IsFlagSet()) {
 						bool isSW=this.systemData.Read_SystemInfo(this.m_usb,this.systemData.systemInfo);
 						if (!(this.file_validator.check_PT_ready(this.systemData))) {
@@ -95,7 +95,7 @@ namespace TalraLor
 								this.chbFactoryReset.Enabled=this.systemData.factoryResetEnabled;
 								this.chbFactoryReset.Text=this.systemData.factoryResetText;
 							}
-							set_action(System.Drawing.Color.SlateBlue,Marker040.GetText(),false);
+							set_action(System.Drawing.Color.SlateBlue,ReadyMessageProvider.GetText(),false);
 							show_message(System.Drawing.Color.SlateBlue,this.systemData.mainMessage,this.systemData.subMessage,this.systemData.title);
 							// Enables both buttons. The Exit button is what starts the update.
 							enable_ui(true,true);
@@ -136,10 +136,10 @@ namespace TalraLor
 				}
 				bool powerPresence=this.fw_updater.check_PT_PowerPresence(this.m_usb,this.systemData,this.chbFactoryReset);
 				show_message(System.Drawing.Color.Green,this.systemData.mainMessage,this.systemData.subMessage,this.systemData.title);
-				set_action(System.Drawing.Color.Green,InstanceHolder42.GetText(),false);
+				set_action(System.Drawing.Color.Green,UpdateSucceededMessageProvider.GetText(),false);
 				return ;
 			}
-			set_action(System.Drawing.Color.Red,Marker011.GetText(),false);
+			set_action(System.Drawing.Color.Red,UpdateFailedMessageProvider.GetText(),false);
 		}
 		void btnExit_Click(object sender,System.EventArgs e)
 		{
@@ -158,7 +158,7 @@ namespace TalraLor
 			this.systemData.factoryReset=this.chbFactoryReset.Checked;
 			this.chbFactoryReset.Enabled=false;
 			enable_ui(false,false);
-			set_action(System.Drawing.Color.SlateBlue,Marker040.GetText(),true);
+			set_action(System.Drawing.Color.SlateBlue,ReadyMessageProvider.GetText(),true);
 			show_message(System.Drawing.Color.SlateBlue,this.systemData.startMessage,this.systemData.startSubMessage,this.systemData.title);
 			m_thread2=new System.Threading.Thread(new System.Threading.ThreadStart(USB_Download_Thread));
 			m_thread2.Start();
@@ -174,7 +174,7 @@ namespace TalraLor
 			this.chbFactoryReset.Enabled=false;
 			this.db_CountrySelected=db_country_selected;
 			enable_ui(false,false);
-			set_action(System.Drawing.Color.SlateBlue,Marker040.GetText(),true);
+			set_action(System.Drawing.Color.SlateBlue,ReadyMessageProvider.GetText(),true);
 			m_thread2=new System.Threading.Thread(new System.Threading.ThreadStart(USB_Download_Thread));
 			m_thread2.Start();
 

@@ -38,7 +38,7 @@ namespace TalraLor.Tests
                 MainForm form = Rig.Open();
                 Rig.Join(form, "m_thread1");
 
-                Assert.Equal(Marker040.GetText(), Rig.Find<Label>(form, "lblAction").Text);
+                Assert.Equal(ReadyMessageProvider.GetText(), Rig.Find<Label>(form, "lblAction").Text);
                 Assert.Equal("Ready", Rig.Find<Label>(form, "lblMsg").Text);
                 Assert.Equal("Version 1.2.0", Rig.Find<Label>(form, "lblVersion").Text);
                 Assert.Equal("Demo Update", form.Text);
@@ -111,7 +111,7 @@ namespace TalraLor.Tests
                 Rig.Join(form, "m_thread2");
 
                 Label action = Rig.Find<Label>(form, "lblAction");
-                Assert.Equal(InstanceHolder42.GetText(), action.Text);
+                Assert.Equal(UpdateSucceededMessageProvider.GetText(), action.Text);
                 Assert.Equal(Color.Green, action.ForeColor);
                 Assert.True(form.Enabled);
                 // The header with France's code and the reset flag, and the main data from 0x200 for TargetKind 2.
@@ -174,7 +174,7 @@ namespace TalraLor.Tests
                 Rig.Find<Button>(form, "btnExit").PerformClick();
                 Rig.Join(form, "m_thread2");
 
-                Assert.Equal(InstanceHolder42.GetText(), Rig.Find<Label>(form, "lblAction").Text);
+                Assert.Equal(UpdateSucceededMessageProvider.GetText(), Rig.Find<Label>(form, "lblAction").Text);
                 Assert.NotEmpty(rig.Log);
             }
         }

@@ -3,7 +3,7 @@ namespace Support
     /// <summary>
     /// Gives the status once the checks have passed and while the update starts, as a StringResources id.
     /// </summary>
-    internal static class Marker040
+    internal static class ReadyMessageProvider
     {
         public static string GetText()
         {

@@ -3,7 +3,7 @@ namespace Support
     /// <summary>
     /// Gives the status while a device is read, as a StringResources id.
     /// </summary>
-    internal static class InstanceHolder69
+    internal static class ReadingMessageProvider
     {
         public static string GetText()
         {

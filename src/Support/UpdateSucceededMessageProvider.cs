@@ -3,7 +3,7 @@ namespace Support
     /// <summary>
     /// Gives the status when the update has ended well, as a StringResources id.
     /// </summary>
-    internal static class InstanceHolder42
+    internal static class UpdateSucceededMessageProvider
     {
         public static string GetText()
         {

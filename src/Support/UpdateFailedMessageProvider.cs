@@ -3,7 +3,7 @@ namespace Support
     /// <summary>
     /// Gives the status when the update has failed, as a StringResources id.
     /// </summary>
-    internal static class Marker011
+    internal static class UpdateFailedMessageProvider
     {
         public static string GetText()
         {
