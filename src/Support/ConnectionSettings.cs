@@ -51,10 +51,10 @@ namespace Support
                 DatabaseName = deserializedArray[4];
                 Region = deserializedArray[5];
                 Token = deserializedArray[6];
-                IsEnabled = ConstantPool.ca7a9be9d76cd2a2fdc877c8b2b6714e9(2140) != 0;
+                IsEnabled = ConstantPool.Get(2140) != 0;
             } catch {
                 // Reached on a short line, so IsEnabled is still set.
-                IsEnabled = ConstantPool.ca7a9be9d76cd2a2fdc877c8b2b6714e9(2144) != 0;
+                IsEnabled = ConstantPool.Get(2144) != 0;
             }
         }
     }

@@ -59,11 +59,6 @@ namespace Support
             return Table[offset];
         }
 
-        public static int ca7a9be9d76cd2a2fdc877c8b2b6714e9(int offset)
-        {
-            return Get(offset);
-        }
-
         private static void Fill(int value, params int[] offsets)
         {
             foreach (int offset in offsets)
