@@ -31,11 +31,9 @@ namespace Support
         }
         
         // A ";"-delimited string.
-        public ConnectionSettings(string a, 
+        public ConnectionSettings(string serializedString, 
             int b)
         {
-            string serializedString = a;
-
             char[] delimiter = new char[]{ ';' };
             string[] deserializedArray = serializedString.Split(delimiter);
 
