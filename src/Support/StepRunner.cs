@@ -42,7 +42,7 @@ namespace Support {
                             return (ConstantPool.Get(1592) != 0);
                         }
                     }
-                    System.DateTime pause1 = WaitFor(ConstantPool.Get(1596));
+                    WaitFor(ConstantPool.Get(1596));
                     if (input.HeaderEnabled) {
                         block.FirstCount = input.HeaderCount;
                         block.SecondCount = input.HeaderSize;
@@ -68,14 +68,14 @@ namespace Support {
                             // Neither Write result changes the flow. Only the reporter calls can
                             // end the stage early. The patched block goes out before the main
                             // data, and both are written only after the header transfer succeeds.
-                            int written1 = channel.Write(patched, ((uint)(ConstantPool.Get(1652))), input.HeaderAddress, ((uint)(input.MainSize)));
-                            int written2 = channel.Write(input.MainData, ((uint)(ConstantPool.Get(1656))), input.MainDataAddress, ((uint)(input.MainSize)));
+                            channel.Write(patched, ((uint)(ConstantPool.Get(1652))), input.HeaderAddress, ((uint)(input.MainSize)));
+                            channel.Write(input.MainData, ((uint)(ConstantPool.Get(1656))), input.MainDataAddress, ((uint)(input.MainSize)));
                         }
                         else {
                             return (ConstantPool.Get(1660) != 0);
                         }
                     }
-                    System.DateTime pause2 = WaitFor(ConstantPool.Get(1664));
+                    WaitFor(ConstantPool.Get(1664));
                     if (input.LoaderEnabled) {
                         block.FirstCount = input.LoaderCount;
                         block.SecondCount = input.LoaderSize;
@@ -87,13 +87,13 @@ namespace Support {
                         // returns the loader's failure code.
                         if ((reporter.Send(channel, input.LoaderImage, block) 
                             == true)) {
-                            int written3 = channel.Write(input.LoaderData, ((uint)(ConstantPool.Get(1676))), input.LoaderDataAddress, ((uint)(input.LoaderSize)));
+                            channel.Write(input.LoaderData, ((uint)(ConstantPool.Get(1676))), input.LoaderDataAddress, ((uint)(input.LoaderSize)));
                         }
                         else {
                             return (ConstantPool.Get(1680) != 0);
                         }
                     }
-                    System.DateTime pause3 = WaitFor(ConstantPool.Get(1684));
+                    WaitFor(ConstantPool.Get(1684));
                     break;
                     case 1:
                     // The loader is prepared only when both the loader and the main image are
@@ -111,13 +111,13 @@ namespace Support {
                             // ASCII, not taken from the input. Its write address and length are
                             // fixed pooled values.
                             byte[] encoded1 = Encoding.ASCII.GetBytes(Symbols);
-                            int written4 = channel.Write(encoded1, ((uint)(ConstantPool.Get(1700))), ((uint)(ConstantPool.Get(1704))), ((uint)(ConstantPool.Get(1708))));
+                            channel.Write(encoded1, ((uint)(ConstantPool.Get(1700))), ((uint)(ConstantPool.Get(1704))), ((uint)(ConstantPool.Get(1708))));
                         }
                         else {
                             return (ConstantPool.Get(1712) != 0);
                         }
                     }
-                    System.DateTime pause4 = WaitFor(ConstantPool.Get(1716));
+                    WaitFor(ConstantPool.Get(1716));
                     // The main image is transferred whatever MainEnabled says. In this mode, only
                     // a failed main transfer stops the stage before the header step.
                     block.FirstCount = input.MainCount;
@@ -153,24 +153,24 @@ namespace Support {
                         // Main data is written only after the transfer succeeds, with a wait
                         // before and after. The TargetKind branches below differ only in the
                         // pooled source offset.
-                        System.DateTime pause5 = WaitFor(ConstantPool.Get(1756));
+                        WaitFor(ConstantPool.Get(1756));
                         if (((int)(input.TargetKind) == ConstantPool.Get(1760))) {
-                            int written5 = channel.Write(input.MainData, ((uint)(ConstantPool.Get(1764))), input.MainDataAddress, ((uint)(input.MainSize)));
+                            channel.Write(input.MainData, ((uint)(ConstantPool.Get(1764))), input.MainDataAddress, ((uint)(input.MainSize)));
                         }
                         else {
                             if (((int)(input.TargetKind) == ConstantPool.Get(1768))) {
-                                int written6 = channel.Write(input.MainData, ((uint)(ConstantPool.Get(1772))), input.MainDataAddress, ((uint)(input.MainSize)));
+                                channel.Write(input.MainData, ((uint)(ConstantPool.Get(1772))), input.MainDataAddress, ((uint)(input.MainSize)));
                             }
                             else {
-                                int written7 = channel.Write(input.MainData, ((uint)(ConstantPool.Get(1776))), input.MainDataAddress, ((uint)(input.MainSize)));
+                                channel.Write(input.MainData, ((uint)(ConstantPool.Get(1776))), input.MainDataAddress, ((uint)(input.MainSize)));
                             }
                         }
-                        System.DateTime pause6 = WaitFor(ConstantPool.Get(1780));
+                        WaitFor(ConstantPool.Get(1780));
                     }
                     else {
                         return (ConstantPool.Get(1784) != 0);
                     }
-                    System.DateTime pause7 = WaitFor(ConstantPool.Get(1788));
+                    WaitFor(ConstantPool.Get(1788));
                     if (input.HeaderEnabled) {
                         block.FirstCount = input.HeaderCount;
                         block.SecondCount = input.HeaderSize;
@@ -183,7 +183,7 @@ namespace Support {
                             return (ConstantPool.Get(1800) != 0);
                         }
                     }
-                    System.DateTime pause8 = WaitFor(ConstantPool.Get(1804));
+                    WaitFor(ConstantPool.Get(1804));
                     // The block is filled even when verification is off. In that case nothing is
                     // sent for this section and the wait after it still runs.
                     if (input.ExtraEnabled) {
@@ -202,7 +202,7 @@ namespace Support {
                             }
                         }
                     }
-                    System.DateTime pause9 = WaitFor(ConstantPool.Get(1828));
+                    WaitFor(ConstantPool.Get(1828));
                     if (input.ConfigEnabled) {
                         block.FirstCount = input.ConfigCount;
                         block.SecondCount = input.ConfigSize;
@@ -217,7 +217,7 @@ namespace Support {
                             }
                         }
                     }
-                    System.DateTime pause10 = WaitFor(ConstantPool.Get(1852));
+                    WaitFor(ConstantPool.Get(1852));
                     break;
                     case 2:
                     block.FirstCount = input.MainCount;
@@ -240,14 +240,14 @@ namespace Support {
                     block.ThirdOffset = ((uint)(ConstantPool.Get(1880)));
                     if ((reporter.Transfer(channel, input.MainImage, block, ConstantPool.Get(1884)) 
                                 == true)) {
-                        System.DateTime pause11 = WaitFor(ConstantPool.Get(1888));
-                        int written8 = channel.Write(input.MainData, ((uint)(ConstantPool.Get(1892))), input.MainDataAddress, ((uint)(input.MainSize)));
-                        System.DateTime pause12 = WaitFor(ConstantPool.Get(1896));
+                        WaitFor(ConstantPool.Get(1888));
+                        channel.Write(input.MainData, ((uint)(ConstantPool.Get(1892))), input.MainDataAddress, ((uint)(input.MainSize)));
+                        WaitFor(ConstantPool.Get(1896));
                     }
                     else {
                         return (ConstantPool.Get(1900) != 0);
                     }
-                    System.DateTime pause13 = WaitFor(ConstantPool.Get(1904));
+                    WaitFor(ConstantPool.Get(1904));
                     if (input.HeaderEnabled) {
                         block.FirstCount = input.HeaderCount;
                         block.SecondCount = input.HeaderSize;
@@ -260,7 +260,7 @@ namespace Support {
                             return (ConstantPool.Get(1916) != 0);
                         }
                     }
-                    System.DateTime pause14 = WaitFor(ConstantPool.Get(1920));
+                    WaitFor(ConstantPool.Get(1920));
                     break;
                     case 4:
                     // The loader is prepared the same way as in mode 1. It needs both the loader
@@ -275,13 +275,13 @@ namespace Support {
                         if ((reporter.Prepare(channel, input.LoaderImage, block) 
                             == true)) {
                             byte[] encoded2 = Encoding.ASCII.GetBytes(Symbols);
-                            int written9 = channel.Write(encoded2, ((uint)(ConstantPool.Get(1936))), ((uint)(ConstantPool.Get(1940))), ((uint)(ConstantPool.Get(1944))));
+                            channel.Write(encoded2, ((uint)(ConstantPool.Get(1936))), ((uint)(ConstantPool.Get(1940))), ((uint)(ConstantPool.Get(1944))));
                         }
                         else {
                             return (ConstantPool.Get(1948) != 0);
                         }
                     }
-                    System.DateTime pause15 = WaitFor(ConstantPool.Get(1952));
+                    WaitFor(ConstantPool.Get(1952));
                     block.FirstCount = input.MainCount;
                     block.SecondCount = input.MainSize;
                     if (((int)(input.TargetKind) == ConstantPool.Get(1956))) {
@@ -304,7 +304,7 @@ namespace Support {
                                 == false)) {
                         return (ConstantPool.Get(1984) != 0);
                     }
-                    System.DateTime pause16 = WaitFor(ConstantPool.Get(1988));
+                    WaitFor(ConstantPool.Get(1988));
                     if (input.HeaderEnabled) {
                         block.FirstCount = input.HeaderCount;
                         block.SecondCount = input.HeaderSize;
@@ -317,21 +317,21 @@ namespace Support {
                             return (ConstantPool.Get(2000) != 0);
                         }
                     }
-                    System.DateTime pause17 = WaitFor(ConstantPool.Get(2004));
+                    WaitFor(ConstantPool.Get(2004));
                     // The main data write comes after the header step, so a failed header send
                     // returns before any main data is written.
                     if (((int)(input.TargetKind) == ConstantPool.Get(2008))) {
-                        int written10 = channel.Write(input.MainData, ((uint)(ConstantPool.Get(2012))), input.MainDataAddress, ((uint)(input.MainSize)));
+                        channel.Write(input.MainData, ((uint)(ConstantPool.Get(2012))), input.MainDataAddress, ((uint)(input.MainSize)));
                     }
                     else {
                         if (((int)(input.TargetKind) == ConstantPool.Get(2016))) {
-                            int written11 = channel.Write(input.MainData, ((uint)(ConstantPool.Get(2020))), input.MainDataAddress, ((uint)(input.MainSize)));
+                            channel.Write(input.MainData, ((uint)(ConstantPool.Get(2020))), input.MainDataAddress, ((uint)(input.MainSize)));
                         }
                         else {
-                            int written12 = channel.Write(input.MainData, ((uint)(ConstantPool.Get(2024))), input.MainDataAddress, ((uint)(input.MainSize)));
+                            channel.Write(input.MainData, ((uint)(ConstantPool.Get(2024))), input.MainDataAddress, ((uint)(input.MainSize)));
                         }
                     }
-                    System.DateTime pause18 = WaitFor(ConstantPool.Get(2028));
+                    WaitFor(ConstantPool.Get(2028));
                     if (input.ExtraEnabled) {
                         block.FirstCount = input.ExtraCount;
                         block.SecondCount = input.ExtraSize;
@@ -346,7 +346,7 @@ namespace Support {
                             }
                         }
                     }
-                    System.DateTime pause19 = WaitFor(ConstantPool.Get(2052));
+                    WaitFor(ConstantPool.Get(2052));
                     if (input.ConfigEnabled) {
                         block.FirstCount = input.ConfigCount;
                         block.SecondCount = input.ConfigSize;
@@ -361,7 +361,7 @@ namespace Support {
                             }
                         }
                     }
-                    System.DateTime pause20 = WaitFor(ConstantPool.Get(2076));
+                    WaitFor(ConstantPool.Get(2076));
                     break;
             }
             return (ConstantPool.Get(2080) != 0);
