@@ -47,12 +47,9 @@ namespace Support {
                         block.FirstCount = input.HeaderCount;
                         block.SecondCount = input.HeaderSize;
                         block.ThirdCount = ConstantPool.Get(1600);
-                        block.FirstOffset = ((uint)(input.HeaderOffset));
+                        block.FirstOffset = input.HeaderOffset;
                         block.SecondOffset = ((uint)(ConstantPool.Get(1604)));
-                        // The checksum is cast to int and then to uint. Both casts keep the same
-                        // 32 bits, so the device sees the checksum's bit pattern unchanged
-                        // whatever its sign.
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.HeaderImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.HeaderImage);
                         if ((reporter.Transfer(channel, input.HeaderImage, block, ConstantPool.Get(1608)) 
                             == true)) {
                             // The patched buffer is sized from MainSize, not HeaderSize, because
@@ -104,7 +101,7 @@ namespace Support {
                         block.ThirdCount = ConstantPool.Get(1688);
                         block.FirstOffset = ((uint)(ConstantPool.Get(1692)));
                         block.SecondOffset = ((uint)(ConstantPool.Get(1696)));
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.LoaderImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.LoaderImage);
                         if ((reporter.Prepare(channel, input.LoaderImage, block) 
                             == true)) {
                             // The encoded buffer sent after a successful prepare is Symbols in
@@ -175,9 +172,9 @@ namespace Support {
                         block.FirstCount = input.HeaderCount;
                         block.SecondCount = input.HeaderSize;
                         block.ThirdCount = ConstantPool.Get(1792);
-                        block.FirstOffset = ((uint)(input.HeaderOffset));
+                        block.FirstOffset = input.HeaderOffset;
                         block.SecondOffset = ((uint)(ConstantPool.Get(1796)));
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.HeaderImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.HeaderImage);
                         if ((reporter.Send(channel, input.HeaderImage, block) 
                             == false)) {
                             return (ConstantPool.Get(1800) != 0);
@@ -192,7 +189,7 @@ namespace Support {
                         block.ThirdCount = ConstantPool.Get(1808);
                         block.FirstOffset = ((uint)(ConstantPool.Get(1812)));
                         block.SecondOffset = ((uint)(ConstantPool.Get(1816)));
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.ExtraImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.ExtraImage);
                         // Verify is called only when VerifyEnabled is set. A failed verify ends
                         // the stage with its own code.
                         if (input.VerifyEnabled) {
@@ -209,7 +206,7 @@ namespace Support {
                         block.ThirdCount = ConstantPool.Get(1832);
                         block.FirstOffset = ((uint)(ConstantPool.Get(1836)));
                         block.SecondOffset = ((uint)(ConstantPool.Get(1840)));
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.ConfigImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.ConfigImage);
                         if (input.VerifyEnabled) {
                             if ((reporter.Verify(channel, input.ConfigImage, block, ConstantPool.Get(1844)) 
                                         == false)) {
@@ -252,9 +249,9 @@ namespace Support {
                         block.FirstCount = input.HeaderCount;
                         block.SecondCount = input.HeaderSize;
                         block.ThirdCount = ConstantPool.Get(1908);
-                        block.FirstOffset = ((uint)(input.HeaderOffset));
+                        block.FirstOffset = input.HeaderOffset;
                         block.SecondOffset = ((uint)(ConstantPool.Get(1912)));
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.HeaderImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.HeaderImage);
                         if ((reporter.Send(channel, input.HeaderImage, block) 
                             == false)) {
                             return (ConstantPool.Get(1916) != 0);
@@ -271,7 +268,7 @@ namespace Support {
                         block.ThirdCount = ConstantPool.Get(1924);
                         block.FirstOffset = ((uint)(ConstantPool.Get(1928)));
                         block.SecondOffset = ((uint)(ConstantPool.Get(1932)));
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.LoaderImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.LoaderImage);
                         if ((reporter.Prepare(channel, input.LoaderImage, block) 
                             == true)) {
                             byte[] encoded2 = Encoding.ASCII.GetBytes(Symbols);
@@ -309,9 +306,9 @@ namespace Support {
                         block.FirstCount = input.HeaderCount;
                         block.SecondCount = input.HeaderSize;
                         block.ThirdCount = ConstantPool.Get(1992);
-                        block.FirstOffset = ((uint)(input.HeaderOffset));
+                        block.FirstOffset = input.HeaderOffset;
                         block.SecondOffset = ((uint)(ConstantPool.Get(1996)));
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.HeaderImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.HeaderImage);
                         if ((reporter.Send(channel, input.HeaderImage, block) 
                             == false)) {
                             return (ConstantPool.Get(2000) != 0);
@@ -338,7 +335,7 @@ namespace Support {
                         block.ThirdCount = ConstantPool.Get(2032);
                         block.FirstOffset = ((uint)(ConstantPool.Get(2036)));
                         block.SecondOffset = ((uint)(ConstantPool.Get(2040)));
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.ExtraImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.ExtraImage);
                         if (input.VerifyEnabled) {
                             if ((reporter.Verify(channel, input.ExtraImage, block, ConstantPool.Get(2044)) 
                                         == false)) {
@@ -353,7 +350,7 @@ namespace Support {
                         block.ThirdCount = ConstantPool.Get(2056);
                         block.FirstOffset = ((uint)(ConstantPool.Get(2060)));
                         block.SecondOffset = ((uint)(ConstantPool.Get(2064)));
-                        block.ThirdOffset = ((uint)((int)(ValueCodec.Checksum(input.ConfigImage))));
+                        block.ThirdOffset = ValueCodec.Checksum(input.ConfigImage);
                         if (input.VerifyEnabled) {
                             if ((reporter.Verify(channel, input.ConfigImage, block, ConstantPool.Get(2068)) 
                                         == false)) {
