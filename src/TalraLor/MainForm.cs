@@ -48,14 +48,14 @@ namespace TalraLor
 					this.systemData.systemInfo=this.m_usb.Get_SystemInfo();
 					set_action(System.Drawing.Color.SlateBlue,ReadingMessageProvider.GetText(),true);
 					if (this.flag_probe.IsFlagSet()) {
-						bool isSW=this.systemData.Read_SystemInfo(this.m_usb,this.systemData.systemInfo);
+						this.systemData.Read_SystemInfo(this.m_usb,this.systemData.systemInfo);
 						if (!(this.file_validator.check_PT_ready(this.systemData))) {
 							// Only sets the code if nothing has been recorded yet, so an earlier
 							// error code is kept.
 							if (ErrorCodeHolder.ErrorCode==0) {
 								ErrorCodeHolder.ErrorCode=1;
 							}
-							int LED_light_sec=this.m_usb.Get_LED_light_sec();
+							this.m_usb.Get_LED_light_sec();
 							set_action(System.Drawing.Color.Red,StringResources.Get(517),false);
 							return ;
 						}
@@ -67,23 +67,23 @@ namespace TalraLor
 								if (ErrorCodeHolder.ErrorCode==0) {
 									ErrorCodeHolder.ErrorCode=2;
 								}
-								int LED_light_sec=this.m_usb.Get_LED_light_sec();
+								this.m_usb.Get_LED_light_sec();
 								set_action(System.Drawing.Color.Red,StringResources.Get(542),false);
 								return ;
 							}
 							if (!(this.update_Country.check_ModelNo_Match(this.systemData,this.db_CountrySelected))) {
-								int LED_light_sec=this.m_usb.Get_LED_light_sec();
+								this.m_usb.Get_LED_light_sec();
 								set_action(System.Drawing.Color.Red,StringResources.Get(567),false);
 								return ;
 							}
 							if (!(this.ver.check_PT_FwVersion(this.systemData))) {
-								int LED_light_sec=this.m_usb.Get_LED_light_sec();
+								this.m_usb.Get_LED_light_sec();
 								set_action(System.Drawing.Color.Red,StringResources.Get(592),false);
 								return ;
 							}
 							// This call also receives the factory-reset checkbox.
 							if (!(this.fw_updater.check_PT_PowerPresence(this.m_usb,this.systemData,this.chbFactoryReset))) {
-								int LED_light_sec=this.m_usb.Get_LED_light_sec();
+								this.m_usb.Get_LED_light_sec();
 								set_action(System.Drawing.Color.Red,StringResources.Get(617),false);
 								return ;
 							}
@@ -134,7 +134,7 @@ namespace TalraLor
 					set_action(System.Drawing.Color.Red,StringResources.Get(711),false);
 					return ;
 				}
-				bool powerPresence=this.fw_updater.check_PT_PowerPresence(this.m_usb,this.systemData,this.chbFactoryReset);
+				this.fw_updater.check_PT_PowerPresence(this.m_usb,this.systemData,this.chbFactoryReset);
 				show_message(System.Drawing.Color.Green,this.systemData.mainMessage,this.systemData.subMessage,this.systemData.title);
 				set_action(System.Drawing.Color.Green,UpdateSucceededMessageProvider.GetText(),false);
 				return ;
@@ -225,7 +225,7 @@ namespace TalraLor
 		}
 		void MainForm_FormClosed(object sender,System.Windows.Forms.FormClosedEventArgs e)
 		{
-			int LED_light_sec=this.m_usb.Get_LED_light_sec();
+			this.m_usb.Get_LED_light_sec();
 			// Ends every thread, including the polling loop, which never exits on its own while
 			// waiting.
 			Environment.Exit(0);
